@@ -1,5 +1,13 @@
 namespace ClipperLib
 {
+    using cInt = System.Int64;
+
+    public struct IntPoint
+    {
+        public cInt X;
+        public cInt Y;
+    }
+
     public struct DoublePoint
     {
         public double X;
@@ -19,6 +27,14 @@ namespace ClipperLib
         {
             X = ip.X; Y = ip.Y;
         }
+    }
+
+    /// <summary>
+    /// A polygon of the result tree, with the polygons it holds.
+    /// </summary>
+    public class PolyNode
+    {
+        internal System.Collections.Generic.List<PolyNode> m_Childs = new System.Collections.Generic.List<PolyNode>();
     }
 
     public class PolyTree : PolyNode

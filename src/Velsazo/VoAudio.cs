@@ -66,16 +66,13 @@ namespace Velsazo {
           track = t;
           break;
         }
-        if (t.priority < priority) {
-          track = t;
-          continue;
-        }
-        if (track != null && t.priority < track.priority) {
+        if (t.priority >= priority) continue;
+        if (track == null || t.priority < track.priority) {
           track = t;
           continue;
         }
         // Potentially steal a track..
-        if (track != null && GetTimeLeft(t) < GetTimeLeft(track)) {
+        if (t.priority == track.priority && GetTimeLeft(t) < GetTimeLeft(track)) {
           track = t;
         }
       }

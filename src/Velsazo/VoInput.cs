@@ -131,7 +131,7 @@ namespace Velsazo
             newslide.moved = hasMoved;
             newslide.isMouse = isMouse;
             newslide.flick = DoesPassFlickThreshold();
-            newslide.state = released ? SlideState.Released : (isNew ? SlideState.New : SlideState.Ongoing);
+            newslide.state = released ? SlideState.RELEASED : (isNew ? SlideState.NEW : SlideState.HELD);
 
             {
                 prevPos = curPos;
