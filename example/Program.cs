@@ -10,7 +10,7 @@ Host.SetScreen(1280, 1024);
 var camera = new GameObject("Main Camera", typeof(Camera), typeof(CameraAspect)) { tag = "MainCamera" }.GetComponent<Camera>();
 Console.WriteLine($"camera rect on a 1280x1024 window locked to 16:9: {camera.rect}");
 
-var managers = new GameObject("Managers", typeof(VoAudio), typeof(VoStampManager));
+var managers = new GameObject("Managers", typeof(VoAudio), typeof(VoStampManager), typeof(VoInput));
 VoAudio.I.Initialize();
 
 var shape = new GameObject("Shape");
@@ -33,3 +33,12 @@ for (int frame = 1; frame <= 8; frame++)
     Host.Step(0.125f);
     Console.WriteLine($"frame {frame}: stamp at {stamp.transform.position}, scale {stamp.transform.localScale.x:F2}, alpha {stamp.text.color.a:F2}, alive {stamp.isAlive}; blip playing {source.isPlaying}");
 }
+
+Host.SetTouches(new Touch { fingerId = 0, position = new Vector2(960, 512), phase = TouchPhase.Began });
+Host.Step(0.05f);
+Host.SetTouches(new Touch { fingerId = 0, position = new Vector2(960, 512), phase = TouchPhase.Ended });
+Host.Step(0.05f);
+var tap = VoInput.I.GetTap();
+var point = VoInput.WorldPos(tap.pos);
+VoStampManager.I.Stamp("Tap!", Color.white, point, info);
+Console.WriteLine($"tap at screen {tap.pos} (count {tap.count}) -> stamp \"{stamp.text.text}\" at world {stamp.transform.position}");

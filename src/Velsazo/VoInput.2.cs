@@ -317,7 +317,7 @@ namespace Velsazo {
 
     private int GetGestureIndex(int touchID) {
       for (int i = 0; i < MaxTouches; i++) {
-        if (gestures[i].touchID == touchID) {
+        if (gestures[i].active && gestures[i].touchID == touchID) {
           return i;
         }
       }
