@@ -10,7 +10,8 @@ Host.SetScreen(1280, 1024);
 var camera = new GameObject("Main Camera", typeof(Camera), typeof(CameraAspect)) { tag = "MainCamera" }.GetComponent<Camera>();
 Console.WriteLine($"camera rect on a 1280x1024 window locked to 16:9: {camera.rect}");
 
-var managers = new GameObject("Managers", typeof(VoAudio), typeof(VoStampManager), typeof(VoInput));
+var managers = new GameObject("Managers", typeof(VoAudio), typeof(VoStampManager), typeof(VoInput), typeof(ErrorViewer));
+ErrorViewer.I.Setup();
 VoAudio.I.Initialize();
 
 var shape = new GameObject("Shape");
@@ -42,3 +43,14 @@ var tap = VoInput.I.GetTap();
 var point = VoInput.WorldPos(tap.pos);
 VoStampManager.I.Stamp("Tap!", Color.white, point, info);
 Console.WriteLine($"tap at screen {tap.pos} (count {tap.count}) -> stamp \"{stamp.text.text}\" at world {stamp.transform.position}");
+
+var field = new GameObject("Name", typeof(KeyboardInput)).GetComponent<KeyboardInput>();
+field.onConfirm = () => Console.WriteLine($"confirmed text: {field.inputText}");
+field.GetFocus();
+Host.Type("Velsazo");
+Host.PressKey(KeyCode.Return);
+Host.Step();
+
+Debug.LogError("Score went negative\nat level 3");
+Host.Step();
+Console.WriteLine($"error overlay heading: {Host.drawn[0].text}");

@@ -45,8 +45,14 @@ public class KeyboardInput : Velsazo.VoBehaviour
             // the bare value so both stay in step.
             text.text = value + (cursorVisible ? "|" : "");
             VoKeyboard.text = value;
+            OnTextChanged();
         }
     }
+
+    /// <summary>
+    /// Called each time inputText is set. Override it to get the text as it is typed.
+    /// </summary>
+    protected virtual void OnTextChanged() { }
 
     /// <summary>
     /// In the editor there is no device keyboard, so the height is a fixed 500 while focused and 0
