@@ -18,6 +18,11 @@ namespace UnityEngine
         /// </summary>
         public static bool isEditor { get; set; } = true;
         public static bool isMobilePlatform { get; set; }
+
+        /// <summary>
+        /// False plays the editor in edit mode, where an added component is Reset.
+        /// </summary>
+        public static bool isPlaying { get; set; } = true;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
 
         internal static void Log(string message, string stackTrace, LogType type)

@@ -53,6 +53,7 @@ namespace UnityEngine
     public static class GUI
     {
         public static GUISkin skin { get; } = new GUISkin();
+        public static bool enabled { get; set; } = true;
 
         static void Draw(Rect position, string text)
         {

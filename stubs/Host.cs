@@ -35,6 +35,7 @@ namespace UnityEngine
             Time.time = Time.deltaTime = 0;
             SetScreen(1920, 1080);
             Input.Reset();
+            Application.isPlaying = true;
             events.Clear();
             drawn.Clear();
         }

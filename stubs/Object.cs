@@ -83,6 +83,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             if (activeInHierarchy && c is Behaviour b) b.Activate();
+            if (!Application.isPlaying && c is Behaviour added) added.Send("Reset");
             return c;
         }
 

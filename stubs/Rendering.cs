@@ -99,6 +99,9 @@ namespace UnityEngine
         /// </summary>
         public static List<string> names = new List<string> { "Default" };
 
+        public string name;
+        public int id;
+        public static SortingLayer[] layers => names.Select((name, id) => new SortingLayer { name = name, id = id }).ToArray();
         public static int NameToID(string name) => names.IndexOf(name) is int i && i >= 0 ? i : 0;
     }
 
