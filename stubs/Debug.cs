@@ -6,7 +6,7 @@ using System.Diagnostics;
 namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum RuntimePlatform { LinuxEditor, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { LinuxEditor, IPhonePlayer }
 
     public static class Application
     {

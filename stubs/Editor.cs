@@ -20,7 +20,7 @@ namespace UnityEngine
 
 namespace UnityEditor
 {
-    public enum MessageType { None, Info, Warning, Error }
+    public enum MessageType { None, Warning }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CustomPropertyDrawer : Attribute

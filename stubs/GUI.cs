@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public enum EventType { MouseDown, KeyDown, Repaint }
     public enum FontStyle { Normal, Bold }
-    public enum TextAnchor { UpperLeft, MiddleCenter, LowerLeft }
+    public enum TextAnchor { UpperLeft, LowerLeft }
 
     public class Event
     {
