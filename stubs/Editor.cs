@@ -72,7 +72,7 @@ namespace UnityEditor
             var types = new List<Type>();
             for (var t = targetObject.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType) types.Insert(0, t);
             return types.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(HideInInspector)) && !f.IsNotSerialized);
+                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(HideInInspector)));
         }
 
         public SerializedProperty FindProperty(string propertyPath)
