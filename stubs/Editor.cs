@@ -34,6 +34,9 @@ namespace UnityEditor
 
     public abstract class PropertyDrawer
     {
+        static readonly Type[] drawers = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+            .Where(t => typeof(PropertyDrawer).IsAssignableFrom(t) && t.IsDefined(typeof(CustomPropertyDrawer))).ToArray();
+
         public PropertyAttribute attribute { get; internal set; }
         public FieldInfo fieldInfo { get; internal set; }
         public virtual void OnGUI(Rect position, SerializedProperty property, GUIContent label) => EditorGUI.PropertyField(position, property, label);
@@ -44,7 +47,6 @@ namespace UnityEditor
         /// </summary>
         internal static PropertyDrawer For(FieldInfo field)
         {
-            var drawers = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).Where(typeof(PropertyDrawer).IsAssignableFrom);
             foreach (PropertyAttribute a in field.GetCustomAttributes(typeof(PropertyAttribute), true))
             {
                 var type = drawers.FirstOrDefault(d => d.GetCustomAttribute<CustomPropertyDrawer>()?.type == a.GetType());
@@ -128,7 +130,7 @@ namespace UnityEditor
             float y = 0;
             foreach (var field in serializedObject.Fields())
             {
-                var property = serializedObject.FindProperty(field.Name);
+                var property = new SerializedProperty { field = field, serializedObject = serializedObject };
                 var label = new GUIContent(field.Name);
                 var drawer = PropertyDrawer.For(field);
                 float height = drawer?.GetPropertyHeight(property, label) ?? EditorGUIUtility.singleLineHeight;

@@ -52,7 +52,7 @@ namespace UnityEngine
             foreach (var source in live.OfType<AudioSource>()) source.Advance(deltaTime);
             var behaviours = live.OfType<Behaviour>().ToArray();
             foreach (var b in behaviours)
-                if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) b.Send("Update");
+                if (Runs(b)) b.Send("Update");
             foreach (var m in behaviours.OfType<MonoBehaviour>())
                 if (!m.destroyed && m.gameObject.activeInHierarchy) m.ResumeCoroutines();
             events.Add(new Event { type = EventType.Repaint });
@@ -61,12 +61,17 @@ namespace UnityEngine
             {
                 Event.current = e;
                 foreach (var b in behaviours)
-                    if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) b.Send("OnGUI");
+                    if (Runs(b)) b.Send("OnGUI");
             }
             Event.current = null;
             events.Clear();
             Input.EndFrame();
         }
+
+        /// <summary>
+        /// A behaviour gets frame messages while it is enabled, alive and its object active.
+        /// </summary>
+        static bool Runs(Behaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
 
         /// <summary>
         /// The fingers on screen from the next frame on, until set again.
