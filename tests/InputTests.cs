@@ -46,6 +46,11 @@ public class InputTests : SceneTest
         Steps(1, 0.05f);
         Assert.Null(input.GetSlide(3));
         Assert.False(input.GetTap());
+
+        Host.SetTouches(new Touch { fingerId = 4, position = new Vector2(300, 300), phase = TouchPhase.Began },
+            new Touch { fingerId = 5, position = new Vector2(900, 300), phase = TouchPhase.Began });
+        Steps(1, 0.05f);
+        Assert.Equal(4, input.GetSlide().touchID);
     }
 
     [Fact]

@@ -49,7 +49,7 @@ namespace Velsazo {
       return slides.Where(s => s.valid && !s.isMouse).ToArray();
     }
     public Slide GetSlide() {
-      return slides.SingleOrDefault(s => s.valid && !s.isMouse);
+      return slides.FirstOrDefault(s => s.valid && !s.isMouse);
     }
     public Slide GetSlide(int touchID) {
       return slides.FirstOrDefault(s => s.valid && s.touchID == touchID);
@@ -150,7 +150,8 @@ namespace Velsazo {
             gestureIndex = k;
             break;
           }
-          Assert.IsTrue(gestureIndex < MaxTouches, "Ran out of touches!");
+          Assert.IsTrue(gestureIndex != -1, "Ran out of touches!");
+          if (gestureIndex == -1) continue;
         }
         else if (touch.phase == TouchPhase.Began) {
           // Potentially reuse touch
