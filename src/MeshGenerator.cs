@@ -55,6 +55,9 @@ public class MeshGenerator : MonoBehaviour
     [ContextMenu("Force Regenerate")]
     public bool Generate ()
     {
+        // Awake has not run on an inactive object, so the components may not be fetched yet.
+        if (meshFilter == null) meshFilter = GetComponent<MeshFilter>();
+        if (meshRenderer == null) meshRenderer = GetComponent<MeshRenderer>();
         if (!isOutlineValid)
         {
             Debug.LogWarning("Trying to build outline on " + name + ", but it has less than three points", this);

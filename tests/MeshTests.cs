@@ -42,6 +42,11 @@ public class MeshTests : SceneTest
         Assert.Empty(mesh.colors);
         Assert.Same(material, go.GetComponent<MeshRenderer>().sharedMaterial);
         Assert.Same(generator.renderOrder, go.GetComponent<RenderOrder>());
+
+        var inactive = new GameObject("Hidden");
+        inactive.SetActive(false);
+        MeshGenerator.CreateGenerator(inactive, Square(), null);
+        Assert.Equal(6, inactive.GetComponent<MeshFilter>().sharedMesh.triangles.Length);
     }
 
     [Fact]
