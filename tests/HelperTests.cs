@@ -21,6 +21,10 @@ public class HelperTests
         var keys = new Dictionary<HashVector, string> { [a] = "a" };
         Assert.Equal("a", keys[near]);
         Assert.False(keys.ContainsKey(far));
+        // Different grid cells whose combined hash codes collide.
+        var cell = new HashVector(new Vector2(0f, 0.033f));
+        Assert.False(cell == new HashVector(new Vector2(0.001f, 0f)));
+        Assert.False(cell.Equals(new Vector2(0.001f, 0f)));
     }
 
     [Fact]

@@ -24,15 +24,15 @@ namespace Velsazo {
         }
 
         /// <summary>
-        /// Equality compares hash codes only. Each side uses its own hashScale, so operands with
+        /// Equality compares grid cells. Each side uses its own hashScale, so operands with
         /// different scales are bucketed differently.
         /// </summary>
         public static bool operator ==(HashVector a, HashVector b) {
-            return a.GetHashCode() == b.GetHashCode();
+            return GetCell(a.vector, a.hashScale) == GetCell(b.vector, b.hashScale);
         }
 
         public static bool operator !=(HashVector a, HashVector b) {
-            return !(a.GetHashCode() == b.GetHashCode());
+            return !(GetCell(a.vector, a.hashScale) == GetCell(b.vector, b.hashScale));
         }
 
         public override bool Equals(object obj) {
@@ -40,10 +40,10 @@ namespace Velsazo {
                 return false;
             } else if (obj is HashVector) {
                 HashVector other = ((HashVector)obj);
-                return this.GetHashCode() == other.GetHashCode();
+                return this == other;
             } else if (obj is Vector2) {
                 // A raw Vector2 is snapped with this instance's hashScale.
-                return this.GetHashCode() == HashVector.GetHashCode(((Vector2)obj), this.hashScale);
+                return GetCell(this.vector, this.hashScale) == GetCell(((Vector2)obj), this.hashScale);
             } else {
                 return false;
             }
@@ -53,7 +53,11 @@ namespace Velsazo {
             return GetHashCode(this.vector, this.hashScale);
         }
         public static int GetHashCode(Vector2 position, float hashScale = 1) {
-            return System.Tuple.Create(Mathf.RoundToInt(position.x * 1000 * hashScale) + 1073741823, Mathf.RoundToInt(position.y * 1000 * hashScale) + 1073741823).GetHashCode();
+            var cell = GetCell(position, hashScale);
+            return System.Tuple.Create(cell.Item1, cell.Item2).GetHashCode();
+        }
+        static (int, int) GetCell(Vector2 position, float hashScale) {
+            return (Mathf.RoundToInt(position.x * 1000 * hashScale) + 1073741823, Mathf.RoundToInt(position.y * 1000 * hashScale) + 1073741823);
         }
     }
 }
