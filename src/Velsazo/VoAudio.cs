@@ -57,7 +57,7 @@ namespace Velsazo {
     /// Returns null when every track is busy with equal or higher priority.
     /// </summary>
     public AudioSource PlaySfx2D(AudioClip clip, float volume = 1f, float pitch = 1f, float pan = 0f, int priority = 0) {
-      // Look for a track that's higher priority than us, or finished already
+      // Look for a track that's lower priority than us, or finished already
       Track track = null;
       // A stopped track wins at once; otherwise prefer lower priority, then the one with least
       // clip time left.
