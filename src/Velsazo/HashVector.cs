@@ -32,7 +32,7 @@ namespace Velsazo {
         }
 
         public static bool operator !=(HashVector a, HashVector b) {
-            return !(GetCell(a.vector, a.hashScale) == GetCell(b.vector, b.hashScale));
+            return !(a == b);
         }
 
         public override bool Equals(object obj) {
