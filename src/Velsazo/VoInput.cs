@@ -1,349 +1,392 @@
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
+using UnityEngine.Assertions;
 
-namespace Velsazo
-{
-    [System.Serializable]
-    public class BaseInput
-    {
-        public int touchID = 0;
-        public bool consumed = false;
-        public bool active = false;
-        /// <summary>
-        /// Input counts only while active and not yet consumed by a reader.
-        /// </summary>
-        public bool valid => active && !consumed;     
+namespace Velsazo {
+
+  /// Touch Input manager. Can handle swipes and taps. Gestures should be read instantly on the same frame.
+  /// If you need gestures to persist after thats up to you to manage.
+  /// If Android simulator sends top-left as 0,0 thats probably due to Camera "TargetDisplay" set to 0.
+  ///^All Gestures are deleted and invalid at the end of frame^
+  public sealed class VoInput : SingletonManager<VoInput> {
+
+    // Max amount of concurrent inputs
+    public const int MaxTouches = 16;
+
+    public const float TapTime = 0.5f;
+    public const float TapDist = 0.04f; // within 4% of screen 
+
+    public const float DoubleTapTime = 0.35f; // Two tap gestures within this timespan 
+    public const float DoubleTapDist = 0.08f; // Allowed distance between tap locations
+
+    public const float HoldTime = 0.2f;
+    public const float HoldDist = 0.02f;
+
+    public int lastTapCount { get; set; }
+    public float lastTapTime { get; set; }
+    public Vector2 lastTapPos { get; set; }
+    public int numFakeTouches { get; set; }
+
+    public const int InvalidTouchId = int.MinValue;
+
+    // Store essential info about a single slide/swipe.
+    // Sanely update it. Store it full-motion until queried, then return
+    // time-tampered that frame.
+
+    private Gesture[] gestures;
+    private Flick[] flicks;
+    private Slide[] slides;
+    private Hold[] holds;
+    private Tap[] taps;
+
+    private Gesture mouseGesture = null;
+
+    private bool useMouseInput => !Application.isMobilePlatform || Application.isEditor;
+
+    /// Returns all active slides.
+    /// Slide data is cleared at the end of the frame so you can't access them then.
+    public Slide[] GetSlides() {
+      return slides.Where(s => s.valid && !s.isMouse).ToArray();
+    }
+    public Slide GetSlide() {
+      return slides.FirstOrDefault(s => s.valid && !s.isMouse);
+    }
+    public Slide GetSlide(int touchID) {
+      return slides.FirstOrDefault(s => s.valid && s.touchID == touchID);
+    }
+    public Slide GetMouse() {
+      return slides.SingleOrDefault(s => s.valid && s.isMouse);
+    }
+    public Slide GetSlideOrMouse() {
+      return slides.FirstOrDefault(s => s.valid);
     }
 
-    /// <summary>
-    /// Vector is pixels per second over the gesture's lifetime; dir is its normalized direction.
-    /// </summary>
-    public class Flick : BaseInput
-    {
-        public Vector2 dir;
-        public Vector2 vector;
-        public Vector2 startPos;
-
-        public bool onRelease = false;
+    public Flick[] GetFlicks() {
+      return flicks.Where(f => f.valid).ToArray();
+    }
+    public Flick GetFlick() {
+      return flicks.FirstOrDefault(f => f.valid);
+    }
+    public Hold[] GetHolds() {
+      return holds.Where(h => h.valid).ToArray();
+    }
+    public Hold GetHold() {
+      return holds.FirstOrDefault(h => h.valid);
     }
 
-    [System.Serializable]
-    class Gesture
-    {
-        //Universals
-        public bool active = false; //Whether this gesture is tracked or not. It is not the same as valid or allowingflick.
-        public int touchID; //If negative, it's a mouseclick.
-        public bool mouseControlled = false;
-        public bool mouseKeepAround = false; //If true, we don't delete it when the left mouse button is released
-        public bool isMouse = false;
+    public Tap[] GetTaps() {
+      return taps.Where(t => t.valid).ToArray();
+    }
+    public Tap GetTap() {
+      return taps.FirstOrDefault(t => t.valid);
+    }
 
-        public bool canFlick = false; //This becomes true when our finger moves > a threshold away from its root position. 
-        public bool hasMoved = false; //This becomes true when our finger moves away from its hold position. Compared against hasHeld
-        public bool hasHeld = false; //This becomes true when we start to move after having held still for a certain time.
-        public bool isNew = false;
-        public float lifetime = 0;
-        public float holdTime = 0f;
-        public Vector2 startPos;
-        public Vector2 prevPos;
-        public Vector2 rootPos;
-        public Vector2 dir;
-        public Vector2 holdPos;
-        public Vector2 saveStartPos;
-        public Vector2 saveCurPos;
-        public float saveLifeTime = 0f;
+    // Setup inputs
+    public void OnEnable() {
+      flicks = new Flick[MaxTouches];
+      slides = new Slide[MaxTouches];
+      holds = new Hold[MaxTouches];
+      taps = new Tap[MaxTouches];
+      gestures = new Gesture[MaxTouches];
+      for (int i = 0; i < MaxTouches; i++) {
+        flicks[i] = new Flick();
+        slides[i] = new Slide();
+        holds[i] = new Hold();
+        taps[i] = new Tap();
+        gestures[i] = new Gesture();
+      }
+      Clear();
+    }
 
-        public bool consumed = false;
+    private void Clear() {
+      for (int i = 0; i < MaxTouches; i++) {
+        flicks[i].active = false;
+        flicks[i].consumed = false;
+        slides[i].active = false;
+        slides[i].consumed = false;
+        holds[i].active = false;
+        holds[i].consumed = false;
+        taps[i].active = false;
+        taps[i].consumed = false;
+      }
+    }
 
-        public void NewTouch(Touch t)
-        {
-            touchID = t.fingerId;
-            Reset(t.position);
-            NewTouchFinish();
+    void Update() {
+      Clear();
+
+      for (int i = 0; i < MaxTouches; i++) {
+        var g = gestures[i];
+        if (!g.active) continue;
+        if (g.touchID >= 0 && !TouchExists(g.touchID)) {
+          g.Tick(g.saveCurPos, true);
+          g.End(true);
+        }
+      }
+
+      // Handle touches
+      /// Take every active finger and catch it up with its on-screen event
+      /// So that all slides etc can be read this frame.
+      for (int i = 0; i < Input.touchCount; i++) {
+        var touch = Input.GetTouch(i);
+        int gestureIndex = GetGestureIndex(touch.fingerId);
+
+        if (touch.phase == TouchPhase.Canceled ||
+            touch.phase == TouchPhase.Ended) {
+          // Touch ending, make sure its tracked
+          if (gestureIndex == -1) continue;
+          gestures[gestureIndex].Tick(touch.position, true);
+          gestures[gestureIndex].End(true);
+          continue;
         }
 
-        public void FakeNewTouch()
-        {
-            SingletonManager<VoInput>.I.numFakeTouches++;
-            // Each fake touch takes the next negative ID (first -1, second -2); End(true)
-            // decrements the counter so IDs are reused.
-            touchID = -SingletonManager<VoInput>.I.numFakeTouches;
-            mouseControlled = true;
-            mouseKeepAround = false;
-            Reset(Input.mousePosition);
-            NewTouchFinish();
+        if (gestureIndex == -1) {
+          // New touch?
+          // Dont bother if its hitting UGUI.
+          if (IsOverlappingCanvas(touch.position)) continue;
+
+          for (int k = 0; k < MaxTouches; k++) {
+            if (gestures[k].active) continue;
+            gestures[k].NewTouch(touch);
+            gestureIndex = k;
+            break;
+          }
+          Assert.IsTrue(gestureIndex != -1, "Ran out of touches!");
+          if (gestureIndex == -1) continue;
         }
-        public void NewTouchFinish()
-        {
-            // Seeding prevPos with startPos makes the first Tick measure its delta from the
-            // touch-down point.
-            prevPos = startPos;
-            saveCurPos = startPos;
-            saveStartPos = startPos;
-            saveLifeTime = 0f;
-            isNew = true;
-            consumed = false;
+        else if (touch.phase == TouchPhase.Began) {
+          // Potentially reuse touch
+          // Hmm, to handle iOS taps on same frame make sure we have
+          // both a new, and the finger last frame, so two gestures are created
+          gestures[gestureIndex].NewTouch(touch);
         }
 
-        public void Reset(Vector2 curPos)
-        {
-            active = true;
-            holdPos = curPos;
-            startPos = curPos;
-            rootPos = curPos;
-            canFlick = false;
-            hasMoved = false;
-            hasHeld = false;
-            lifetime = 0f;
-            holdTime = 0f;
-            dir = Vector2.zero;
+        gestures[gestureIndex].active = true;
+        gestures[gestureIndex].Tick(touch.position, false);
+      }
+
+      if (useMouseInput) {
+        var inScreen = IsOnScreen(Input.mousePosition) &&
+          !VoCanvas.RaycastScreenPos(Input.mousePosition);
+
+        // Cancel mouse controlled gesture when outside screen
+        if (mouseGesture == null && inScreen) {
+          for (int k = 0; k < MaxTouches; k++) {
+            if (gestures[k].active) continue;
+            gestures[k].FakeNewTouch();
+            gestures[k].isMouse = true;
+            mouseGesture = gestures[k];
+            break;
+          }
+        }
+        else if (mouseGesture != null && !inScreen) {
+          mouseGesture.mouseControlled = false;
+          mouseGesture.isMouse = false;
+          mouseGesture.End(false);
+          mouseGesture.active = false;
+          mouseGesture = null;
         }
 
-        /// <summary>
-        /// Emits a Slide every frame unless consumed. A Hold returns early, skipping direction,
-        /// root and flick checks that frame.
-        /// </summary>
-        public void Tick(Vector2 curPos, bool released = false)
-        {
-            if (consumed) return;
+        if (Input.GetMouseButtonDown(0)) {
 
-            float screenMax = Mathf.Max(Screen.width, Screen.height);
 
-            //Real-time variables
-            Vector2 deltaPos = curPos - prevPos;
-            Vector2 curDist = rootPos - curPos;
-            // Keeps the root from before this frame so a reversal can restore it after Reset.
-            Vector2 acDist = rootPos;
-            bool acHasHeld = hasHeld;
-            saveCurPos = curPos;
+          if (!inScreen) return;
 
-            saveLifeTime += Time.deltaTime;
-            lifetime += Time.deltaTime; //Increment lifetime - Note this is the lifetime of this current gesture
+          // Create new if btn down
+          for (int k = 0; k < MaxTouches; k++) {
+            if (gestures[k].active) continue;
+            gestures[k].FakeNewTouch();
+            break;
+          }
+        }
 
-            //Slide
-            Slide newslide = SingletonManager<VoInput>.I.NewSlide();
-            newslide.touchID = touchID;
-            newslide.curPos = curPos;
-            newslide.prevPos = prevPos;
-            newslide.rootPos = rootPos;
-            newslide.startPos = saveStartPos;
-            newslide.lifetime = lifetime;
-            newslide.moved = hasMoved;
-            newslide.isMouse = isMouse;
-            newslide.flick = DoesPassFlickThreshold();
-            newslide.state = released ? SlideState.RELEASED : (isNew ? SlideState.NEW : SlideState.HELD);
+        // Update all, end all but mouseControlled mouse gesture
+        for (int i = 0; i < MaxTouches; i++) {
+          if (!gestures[i].active) continue;
+          var endMouseGesture = Input.GetMouseButtonUp(0) && gestures[i] != mouseGesture;
+          if (gestures[i].mouseControlled)
+            gestures[i].Tick(Input.mousePosition, endMouseGesture);
+        }
 
-            {
-                prevPos = curPos;
-                isNew = false;
+        // if btn up end mouseControlled
+        if (Input.GetMouseButtonUp(0)) {
+          for (int i = 0; i < MaxTouches; i++) {
+            if (!gestures[i].mouseControlled || gestures[i] == mouseGesture) continue;
+            gestures[i].mouseControlled = false;
+            if (!gestures[i].mouseKeepAround)
+              gestures[i].End(true);
+            break;
+          }
+        }
 
-                //Check to see whether we haven't moved for a while - hold checking
-                //Continue to increment hold time until it's more than the max hold distance from the new position
-                //At that point, note that we are officially in a hold state - staying within max distance for 0.2 seconds
 
-                if ((curPos - holdPos).magnitude <= 0.02f * screenMax)
-                {
-                    holdTime += Time.deltaTime; //Increment the hold time by the time of one frame
+        // Editor only: keep or release a fake extra press with the arrow keys
+        if (Application.isEditor) {
+          if (Input.GetKeyDown(KeyCode.DownArrow)) {
 
-                    // Hold means staying within 2% of the longer screen side (38.4 px on 1920) for
-                    // over 0.2 s; a hold frame emits no flick.
-                    if (holdTime > 0.2f) //If held for 0.2 seconds, register a hold
-                    {
-                        Hold newhold = SingletonManager<VoInput>.I.NewHold();
-                        newhold.touchID = touchID;
-                        newhold.pos = curPos;
-                        newhold.startPos = saveStartPos;
-                        newhold.lifetime = holdTime;
-                        newhold.hasMoved = hasMoved;
-                        newhold.firstHold = !hasHeld;
-                        return;
-                    }
-                }
-                else //We've moved - effectively a movement "pause" has been crossed. If we've held enough, store, then reset. Otherwise, just reset
-                {
-                    // hasHeld is set only when leaving a still period that lasted at least 0.2 s.
-                    if (holdTime >= 0.2f)
-                    {
-                        hasHeld = true;
-                    }
-                    holdPos = curPos; //Keep track of our new positions
-                    holdTime = 0f;
-
-                    hasMoved = true;
-
-                    // Flicking is allowed once the finger is beyond 20% of the longer side from
-                    // the root, e.g. 384 px on 1920.
-                    if ((curPos - rootPos).magnitude > 0.2f * screenMax)
-                    {
-                        canFlick = true;
-                    }
-                }
-
-                // Direction and root tracking apply only while the finger is down.
-                if (released) return;
-                
-
-                //We're still down - check for sudden reversal back to start
-                if (dir.sqrMagnitude == 0f)
-                    dir = deltaPos.normalized;
-                else
-                {
-                    // Any movement against the first direction ends this segment, which may emit a
-                    // flick, then restarts it here but keeps the old root and held state and
-                    // allows flicking.
-                    if (Vector2.Dot(deltaPos, dir) < 0f)
-                    {
-                        End(false);
-                        Reset(curPos);
-
-                        canFlick = true;
-                        rootPos = acDist;
-                        hasMoved = true;
-                        hasHeld = acHasHeld;
-                        return;
-                    }
-                }
-
-                //Update our root position if we're moving away from it (along this axis - don't adjust if going towards it)
-                if (Mathf.Sign(deltaPos.x) == Mathf.Sign(curDist.x) && Mathf.Abs(deltaPos.x) > 0f)
-                    rootPos.x = Mathf.Lerp(rootPos[0], curPos[0], 6f * Time.deltaTime); //Move slowly
-                // Same rule for y. A factor of 6 times deltaTime moves the root about a tenth of
-                // the gap per frame at 60 fps; the Abs check skips zero deltas because
-                // Mathf.Sign(0) is 1.
-                if (Mathf.Sign(deltaPos.y) == Mathf.Sign(curDist.y) && Mathf.Abs(deltaPos.y) > 0f)
-                    rootPos.y = Mathf.Lerp(rootPos[1], curPos[1], 6f * Time.deltaTime);
-
-                // Runs each held frame so a flick can fire mid-gesture; firing clears canFlick.
-                End(false);
+            for (int i = 0; i < MaxTouches; i++) {
+              if (!gestures[i].active || !gestures[i].mouseControlled ||
+                  gestures[i] == mouseGesture) continue;
+              gestures[i].mouseKeepAround = true;
+              break;
             }
-        }
+          }
+          if (Input.GetKeyDown(KeyCode.UpArrow)) {
 
-        public void ReTick()
-        {
-            // Repeats the last position, giving a zero-delta slide and more hold time.
-            Tick(prevPos);
-        }
-
-        public void End(bool released)
-        {
-            // Captured before release zeroes touchID so emitted inputs keep the original ID.
-            int localTouchID = touchID;
-            if (released)
-            {
-                if(touchID < 0)
-                {
-                    SingletonManager<VoInput>.I.numFakeTouches--;
-                }
-                active = false;
-                touchID = 0;
+            for (int i = 0; i < MaxTouches; i++) {
+              if (!gestures[i].active || gestures[i].mouseControlled ||
+                  gestures[i] == mouseGesture) continue;
+              gestures[i].mouseKeepAround = false;
+              gestures[i].End(true);
+              break;
             }
-            // A consumed gesture is still deactivated on release but emits nothing.
-            if (consumed) return;
-            float screenMax = Mathf.Max(Screen.width, Screen.height);
-
-            //Check to see if we crossed the flick threshold-- if so, send out a flick, and for this gesture, don't flag this as a potential tap
-            if(canFlick || released)
-            {
-                if(dir.sqrMagnitude > 0f)
-                {
-                    if(DoesPassFlickThreshold())
-                    {
-                        Vector2 saveDelta = saveCurPos - startPos;
-                        Flick newflick = SingletonManager<VoInput>.I.NewFlick();
-                        // Flooring lifetime at one frame avoids dividing by zero on the first
-                        // frame.
-                        newflick.vector = saveDelta / Mathf.Max(lifetime, Time.deltaTime);
-                        newflick.dir = saveDelta.normalized;
-                        newflick.onRelease = released;
-                        newflick.startPos = startPos;
-                        newflick.touchID = localTouchID;
-                        canFlick = false;
-                        return;
-                    }
-                }
-            }
-           
-            //If not marked as a flick, mark it as a potential tap, and if released quickly enough, store this.
-            if (released && saveLifeTime < 0.5f)
-            {
-                //Check to see if we had a substantial enough drag (taps can't have been significantly dragged)
-                float dragDist = (saveStartPos - saveCurPos).magnitude / screenMax;
-                //Timing and positioning are for combining taps into doubletap
-                float curTapTime = Time.time - SingletonManager<VoInput>.I.lastTapTime;
-                float curTapPos = (saveCurPos - SingletonManager<VoInput>.I.lastTapPos).magnitude / screenMax;
-                // Taps need release within 0.5 s and drag under 4% of the longer side; double taps
-                // need 0.35 s and 8% from the previous tap (76.8 px and 153.6 px on 1920).
-                if (dragDist < 0.04f)
-                {
-                    Tap newtap = SingletonManager<VoInput>.I.NewTap();
-                    newtap.touchID = localTouchID;
-
-                    newtap.pos = saveCurPos;
-
-                    if (curTapTime < 0.35f && curTapPos < 0.08f)
-                        newtap.count = SingletonManager<VoInput>.I.lastTapCount + 1;
-                    else
-                        newtap.count = 1;
-
-                    // Tap history changes only when a tap is emitted.
-                    SingletonManager<VoInput>.I.lastTapTime = Time.time;
-                    SingletonManager<VoInput>.I.lastTapPos = newtap.pos;
-                    SingletonManager<VoInput>.I.lastTapCount = newtap.count;
-                }
-            }
+          }
         }
 
-        public bool DoesPassFlickThreshold()
-        {
-            //Cannot be a flick without a direction
-            if (dir.sqrMagnitude == 0) return false;
 
-            float screenMax = Mathf.Max(Screen.width, Screen.height);
+      }
+    }
 
-            Vector2 curDelta = (saveCurPos - startPos) / screenMax;
-            float amount = curDelta.magnitude;
-            float pace = amount / lifetime;
+    /// Convert world pos to screen pos
+    public static Vector3 ScreenPos(Vector3 pos, Camera cam = null) {
+      if (cam == null) cam = Camera.main;
+      return cam.WorldToScreenPoint(pos);
+    }
 
-            float minAmount = 0.02f;
-            // Required pace grows with distance: a move of 0.1 screen lengths needs 0.2739 per
-            // second, so it must finish within about 0.365 s.
-            float minPace = 1.739f * amount + 0.1f;
+    /// Convert screen pos to world pos
+    public static Vector3 WorldPos(Vector3 pos, Camera cam = null) {
+      if (cam == null) cam = Camera.main;
+      return cam.ScreenToWorldPoint(pos + Vector3.forward);
+    }
 
-            return amount >= minAmount && pace >= minPace;
+    /// Scale from screenscale to worldscale
+    public static Vector3 WorldScale(Vector3 pos, Camera cam = null) {
+      if (cam == null) cam = Camera.main;
+      return WorldPos(pos, cam) - cam.ScreenToWorldPoint(Vector3.forward);
+    }
+
+    /// eg camera transform forward
+    public static Vector3 WorldPos(Vector3 pos, Vector3 planeNormal, Vector3 planeOrigin, Camera cam = null) {
+      if (cam == null) cam = Camera.main;
+      var ray = cam.ScreenPointToRay(pos);
+      var plane = new Plane(planeNormal, planeOrigin);
+      float enter;
+      plane.Raycast(ray, out enter);
+      return ray.GetPoint(enter);
+    }
+
+    public static bool IsOverlappingCanvas(Vector3 pos) {
+      return VoCanvas.RaycastScreenPos(pos);
+    }
+
+    public static bool IsOnScreen(Vector3 pos) {
+      if (pos.x < 0f || pos.y < 0f) return false;
+      if (pos.x > Screen.width || pos.y > Screen.height) return false;
+      return true;
+    }
+
+    /// Creates a new slide, ready to be consumed like the other slides
+    public Slide NewSlide() {
+      var array = slides;
+      return AddTouch(array) as Slide;
+    }
+
+    public Flick NewFlick() {
+      var array = flicks;
+      return AddTouch(array) as Flick;
+    }
+
+    public Hold NewHold() {
+      var array = holds;
+      return AddTouch(array) as Hold;
+    }
+
+    public Tap NewTap() {
+      var array = taps;
+      return AddTouch(array) as Tap;
+    }
+
+    private BaseInput AddTouch(BaseInput[] array) {
+      for (int i = 0; i < MaxTouches; i++) {
+        if (!array[i].active) {
+          array[i].active = true;
+          return array[i];
         }
+      }
+      Assert.IsTrue(false, "");
+      return null;
     }
 
-    public class Hold : BaseInput
-    {
-        public Vector2 startPos;
-        public Vector2 pos;
-        public float lifetime;
+    private int GetGestureIndex(int touchID) {
+      for (int i = 0; i < MaxTouches; i++) {
+        if (gestures[i].active && gestures[i].touchID == touchID) {
+          return i;
+        }
+      }
 
-        public bool hasMoved;
-        public bool firstHold;
+      return -1;
     }
 
-    public class Slide : BaseInput
-    {
-        public Vector2 curPos;
-        public Vector2 prevPos;
-        public Vector2 rootPos;
-        public Vector2 startPos;
-        public float lifetime;
-        public bool moved;
-        public bool flick;
-        public bool released;
-        public bool isMouse;
-        public SlideState state;
+    public bool TouchExists(int fingerId) {
+      for (int i = 0; i < Input.touchCount; i++) {
+        if (Input.GetTouch(i).fingerId == fingerId) {
+          return true;
+        }
+      }
+
+      return false;
     }
 
-    public class Tap : BaseInput
-    {
-        /// <summary>
-        /// Lets a null or invalid tap test as false.
-        /// </summary>
-        public static implicit operator bool(Tap tap) { return tap != null && tap.valid; }
-        public Vector2 pos;
-        public int count;
+    public Touch GetTouch(int fingerId) {
+      for (int i = 0; i < Input.touchCount; i++) {
+        Touch touch = Input.GetTouch(i);
+
+        if (touch.fingerId == fingerId) {
+          return touch;
+        }
+      }
+      Assert.IsTrue(false, "Touch doesn't exist!");
+      return new Touch();
     }
+
+    public bool ValidPos(Vector2 pos) {
+      if (pos.sqrMagnitude == 0f) return false;
+      if (pos[0] <= 0 || pos[0] >= Screen.width) return false;
+      if (pos[1] <= 0 || pos[1] >= Screen.height) return false;
+      return true;
+    }
+
+    public void Consume(BaseInput input) {
+      input.consumed = true;
+      Consume(input.touchID);
+    }
+
+    public void Consume(int touchID) {
+      for (int i = 0; i < MaxTouches; i++) {
+        if (gestures[i].touchID == touchID) gestures[i].consumed = true;
+        if (taps[i].touchID == touchID) taps[i].consumed = true;
+        if (flicks[i].touchID == touchID) flicks[i].consumed = true;
+        if (slides[i].touchID == touchID) slides[i].consumed = true;
+        if (holds[i].touchID == touchID) holds[i].consumed = true;
+      }
+    }
+
+    public void ConsumeAll() {
+      foreach (var s in slides) Consume(s);
+    }
+
+#if UNITY_EDITOR
+    public void OnDrawGizmos() {
+      var sz = Vector3.one * 100f;
+      sz.z = 0f;
+      var pos = Vector3.zero;
+      Gizmos.color = Color.cyan;
+      foreach (var t in gestures) {
+        if (!t.active) {
+          continue;
+        }
+        Gizmos.DrawWireCube(pos + (Vector3)t.prevPos * 0.5f, sz);
+      }
+    }
+#endif
+  }
 }
