@@ -24,14 +24,14 @@ public class TextGizmo
         if (string.IsNullOrEmpty(text)) return;
         if (data.Count > 500) return;
 
-        var man = new TextData
+        var textData = new TextData
         {
             text = text,
             position = position,
             size = size,
-            color = VGizmo.thisColor
+            color = Gizmos.color
         };
-        data.Add(man);
+        data.Add(textData);
 #endif
     }
 }
