@@ -1,7 +1,7 @@
 namespace ClipperLib {
     using System;
 
-    //use long64 for UeClipper on supported platforms ...
+    //use long64 for Clipper on supported platforms ...
     using cInt = System.Int64;
     using Velsazo;
     using UnityEngine;
