@@ -141,13 +141,13 @@ namespace Velsazo
                 //Continue to increment hold time until it's more than the max hold distance from the new position
                 //At that point, note that we are officially in a hold state - staying within max distance for 0.2 seconds
 
-                if ((curPos - holdPos).magnitude <= 0.02f * screenMax)
+                if ((curPos - holdPos).magnitude <= VoInput.HoldDist * screenMax)
                 {
                     holdTime += Time.deltaTime; //Increment the hold time by the time of one frame
 
                     // Hold means staying within 2% of the longer screen side (38.4 px on 1920) for
                     // over 0.2 s; a hold frame emits no flick.
-                    if (holdTime > 0.2f) //If held for 0.2 seconds, register a hold
+                    if (holdTime > VoInput.HoldTime) //If held for 0.2 seconds, register a hold
                     {
                         Hold newhold = SingletonManager<VoInput>.I.NewHold();
                         newhold.touchID = touchID;
@@ -162,7 +162,7 @@ namespace Velsazo
                 else //We've moved - effectively a movement "pause" has been crossed. If we've held enough, store, then reset. Otherwise, just reset
                 {
                     // hasHeld is set only when leaving a still period that lasted at least 0.2 s.
-                    if (holdTime >= 0.2f)
+                    if (holdTime >= VoInput.HoldTime)
                     {
                         hasHeld = true;
                     }
@@ -264,7 +264,7 @@ namespace Velsazo
             }
            
             //If not marked as a flick, mark it as a potential tap, and if released quickly enough, store this.
-            if (released && saveLifeTime < 0.5f)
+            if (released && saveLifeTime < VoInput.TapTime)
             {
                 //Check to see if we had a substantial enough drag (taps can't have been significantly dragged)
                 float dragDist = (saveStartPos - saveCurPos).magnitude / screenMax;
@@ -273,14 +273,14 @@ namespace Velsazo
                 float curTapPos = (saveCurPos - SingletonManager<VoInput>.I.lastTapPos).magnitude / screenMax;
                 // Taps need release within 0.5 s and drag under 4% of the longer side; double taps
                 // need 0.35 s and 8% from the previous tap (76.8 px and 153.6 px on 1920).
-                if (dragDist < 0.04f)
+                if (dragDist < VoInput.TapDist)
                 {
                     Tap newtap = SingletonManager<VoInput>.I.NewTap();
                     newtap.touchID = localTouchID;
 
                     newtap.pos = saveCurPos;
 
-                    if (curTapTime < 0.35f && curTapPos < 0.08f)
+                    if (curTapTime < VoInput.DoubleTapTime && curTapPos < VoInput.DoubleTapDist)
                         newtap.count = SingletonManager<VoInput>.I.lastTapCount + 1;
                     else
                         newtap.count = 1;
