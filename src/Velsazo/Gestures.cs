@@ -113,8 +113,8 @@ namespace Velsazo
             Vector2 deltaPos = curPos - prevPos;
             Vector2 curDist = rootPos - curPos;
             // Keeps the root from before this frame so a reversal can restore it after Reset.
-            Vector2 acDist = rootPos;
-            bool acHasHeld = hasHeld;
+            Vector2 prevRootPos = rootPos;
+            bool prevHasHeld = hasHeld;
             saveCurPos = curPos;
 
             saveLifeTime += Time.deltaTime;
@@ -197,9 +197,9 @@ namespace Velsazo
                         Reset(curPos);
 
                         canFlick = true;
-                        rootPos = acDist;
+                        rootPos = prevRootPos;
                         hasMoved = true;
-                        hasHeld = acHasHeld;
+                        hasHeld = prevHasHeld;
                         return;
                     }
                 }
