@@ -64,10 +64,10 @@ namespace Velsazo
 
         public void FakeNewTouch()
         {
-            SingletonManager<VoInput>.I.numFakeTouches++;
+            VoInput.I.numFakeTouches++;
             // Each fake touch takes the next negative ID (first -1, second -2); End(true)
             // decrements the counter so IDs are reused.
-            touchID = -SingletonManager<VoInput>.I.numFakeTouches;
+            touchID = -VoInput.I.numFakeTouches;
             mouseControlled = true;
             mouseKeepAround = false;
             Reset(Input.mousePosition);
@@ -121,7 +121,7 @@ namespace Velsazo
             lifetime += Time.deltaTime; //Increment lifetime - Note this is the lifetime of this current gesture
 
             //Slide
-            Slide newslide = SingletonManager<VoInput>.I.NewSlide();
+            Slide newslide = VoInput.I.NewSlide();
             newslide.touchID = touchID;
             newslide.curPos = curPos;
             newslide.prevPos = prevPos;
@@ -149,7 +149,7 @@ namespace Velsazo
                     // over 0.2 s; a hold frame emits no flick.
                     if (holdTime > VoInput.HoldTime) //If held for 0.2 seconds, register a hold
                     {
-                        Hold newhold = SingletonManager<VoInput>.I.NewHold();
+                        Hold newhold = VoInput.I.NewHold();
                         newhold.touchID = touchID;
                         newhold.pos = curPos;
                         newhold.startPos = saveStartPos;
@@ -232,7 +232,7 @@ namespace Velsazo
             {
                 if(touchID < 0)
                 {
-                    SingletonManager<VoInput>.I.numFakeTouches--;
+                    VoInput.I.numFakeTouches--;
                 }
                 active = false;
                 touchID = 0;
@@ -249,7 +249,7 @@ namespace Velsazo
                     if(DoesPassFlickThreshold())
                     {
                         Vector2 saveDelta = saveCurPos - startPos;
-                        Flick newflick = SingletonManager<VoInput>.I.NewFlick();
+                        Flick newflick = VoInput.I.NewFlick();
                         // Flooring lifetime at one frame avoids dividing by zero on the first
                         // frame.
                         newflick.vector = saveDelta / Mathf.Max(lifetime, Time.deltaTime);
@@ -269,26 +269,26 @@ namespace Velsazo
                 //Check to see if we had a substantial enough drag (taps can't have been significantly dragged)
                 float dragDist = (saveStartPos - saveCurPos).magnitude / screenMax;
                 //Timing and positioning are for combining taps into doubletap
-                float curTapTime = Time.time - SingletonManager<VoInput>.I.lastTapTime;
-                float curTapPos = (saveCurPos - SingletonManager<VoInput>.I.lastTapPos).magnitude / screenMax;
+                float curTapTime = Time.time - VoInput.I.lastTapTime;
+                float curTapPos = (saveCurPos - VoInput.I.lastTapPos).magnitude / screenMax;
                 // Taps need release within 0.5 s and drag under 4% of the longer side; double taps
                 // need 0.35 s and 8% from the previous tap (76.8 px and 153.6 px on 1920).
                 if (dragDist < VoInput.TapDist)
                 {
-                    Tap newtap = SingletonManager<VoInput>.I.NewTap();
+                    Tap newtap = VoInput.I.NewTap();
                     newtap.touchID = localTouchID;
 
                     newtap.pos = saveCurPos;
 
                     if (curTapTime < VoInput.DoubleTapTime && curTapPos < VoInput.DoubleTapDist)
-                        newtap.count = SingletonManager<VoInput>.I.lastTapCount + 1;
+                        newtap.count = VoInput.I.lastTapCount + 1;
                     else
                         newtap.count = 1;
 
                     // Tap history changes only when a tap is emitted.
-                    SingletonManager<VoInput>.I.lastTapTime = Time.time;
-                    SingletonManager<VoInput>.I.lastTapPos = newtap.pos;
-                    SingletonManager<VoInput>.I.lastTapCount = newtap.count;
+                    VoInput.I.lastTapTime = Time.time;
+                    VoInput.I.lastTapPos = newtap.pos;
+                    VoInput.I.lastTapCount = newtap.count;
                 }
             }
         }
