@@ -286,23 +286,19 @@ namespace Velsazo {
 
     /// Creates a new slide, ready to be consumed like the other slides
     public Slide NewSlide() {
-      var array = slides;
-      return AddTouch(array) as Slide;
+      return AddTouch(slides) as Slide;
     }
 
     public Flick NewFlick() {
-      var array = flicks;
-      return AddTouch(array) as Flick;
+      return AddTouch(flicks) as Flick;
     }
 
     public Hold NewHold() {
-      var array = holds;
-      return AddTouch(array) as Hold;
+      return AddTouch(holds) as Hold;
     }
 
     public Tap NewTap() {
-      var array = taps;
-      return AddTouch(array) as Tap;
+      return AddTouch(taps) as Tap;
     }
 
     private BaseInput AddTouch(BaseInput[] array) {
