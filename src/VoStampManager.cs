@@ -33,7 +33,7 @@ public class VoStampManager : SingletonManager<VoStampManager>
 
         // Text setup is done once here and kept across reuses.
         GameObject go = new GameObject("Stamp", typeof(VoStamp), typeof(TextMeshPro));
-        VoStamp newStamp = go.GetComponent(typeof(VoStamp)) as VoStamp;
+        VoStamp newStamp = go.GetComponent<VoStamp>();
         stamps.Add(newStamp);
         newStamp.text.isOrthographic = true;
         newStamp.text.alignment = TextAlignmentOptions.Center;

@@ -29,7 +29,7 @@ namespace Velsazo {
 
       public Track() {
         var go = new GameObject("AudioSource", new Type[] { typeof(AudioSource) });
-        source = go.GetComponent(typeof(AudioSource)) as AudioSource;
+        source = go.GetComponent<AudioSource>();
         priority = 0;
         // Sources are parented under the singleton, so it must exist before Initialize runs.
         go.transform.SetParent(I.transform);
