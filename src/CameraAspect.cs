@@ -42,7 +42,7 @@ public class CameraAspect : MonoBehaviour
 	void UpdateCamera ()
 	{
 		// Calculate window aspectratio
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 
 		// If window aspect is very close to target, don't care
 		if (Velsazo.VoHelp.Round(windowaspect, 2) == Velsazo.VoHelp.Round(aspectRatio, 2))

@@ -39,11 +39,10 @@ namespace Velsazo {
             if (obj == null) {
                 return false;
             } else if (obj is HashVector) {
-                HashVector other = ((HashVector)obj);
-                return this == other;
+                return this == (HashVector)obj;
             } else if (obj is Vector2) {
                 // A raw Vector2 is snapped with this instance's hashScale.
-                return GetCell(this.vector, this.hashScale) == GetCell(((Vector2)obj), this.hashScale);
+                return GetCell(this.vector, this.hashScale) == GetCell((Vector2)obj, this.hashScale);
             } else {
                 return false;
             }
