@@ -91,8 +91,7 @@ public class VoStamp : MonoBehaviour
         var screenPoint = worldCam.WorldToScreenPoint(pos);
         // Screen z is the point's depth from worldCam plus one, used as the distance in front of
         // uiCam.
-        var worldPos = uiCam.ScreenToWorldPoint(screenPoint + Vector3.forward);
-        return worldPos;
+        return uiCam.ScreenToWorldPoint(screenPoint + Vector3.forward);
     }
 }
 
